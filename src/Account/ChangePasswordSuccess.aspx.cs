@@ -1,0 +1,15 @@
+using System;
+using System.Web.UI;
+
+namespace SamplePanelbar.Account
+{
+    public partial class ChangePasswordSuccess : Page
+    {
+        /// <summary>
+        /// No load-time work; nothing on this page is set up per request.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}
