@@ -1,0 +1,6 @@
+<%@ Page Title="Log In" Language="C#" MasterPageFile="~/Site.Master" AutoEventWireup="true" CodeBehind="Login.aspx.cs" Inherits="SamplePanelbar.Account.Login" %>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <h2>Log In</h2>
+    <p><asp:HyperLink ID="RegisterHyperLink" runat="server" EnableViewState="false">Register</asp:HyperLink> if you don't have an account.</p>
+    <asp:Login ID="LoginUser" runat="server" EnableViewState="false" />
+</asp:Content>
