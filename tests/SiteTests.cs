@@ -102,4 +102,35 @@ public class SiteTests
         Assert.Contains(">Log In</a>", browser.Page);
         Assert.DoesNotContain("Welcome", browser.Page);
     }
+
+    [Fact]
+    public async Task Panel_bar_page_renders_the_list_the_script_and_its_assets()
+    {
+        var browser = new Browser();
+        var page = await browser.Open("KAccordion.aspx");
+        Assert.Contains(@"<ul id=""panelKendo""", page);
+        Assert.Contains(@"<li>mfItem1<ul class=""Item1""><li>subitem11</li><li>subitem12</li><li>subitem13</li></ul></li>", page);
+        Assert.Contains(@"<li>mfItem2<ul class=""Item2""><li>subitem21</li>", page);
+        Assert.Contains(@"<li id=""liAd"">Test img<img src=""../../WarrantyPencilForParams_ASIA1.gif""", page);
+        Assert.Matches(@"<li id=""liBtn"">Test btn <input type=""submit"" name=""btnTest0"" value=""BTN LI""[^>]*><ul>(<li>subitem1\d</li>){3}<input type=""submit"" name=""btnTest"" value=""BTN UL""", page);
+        Assert.Contains(@"$(""#panelKendo"").kendoPanelBar(", page);
+        var assets = Regex.Matches(page, @"(?:src|href)=""([^""]+\.(?:js|css|gif))""").Select(m => m.Groups[1].Value).ToList();
+        Assert.Equal(5, assets.Count);
+        foreach (var asset in assets)
+        {
+            Assert.True((await browser.Fetch(asset)).StatusCode == HttpStatusCode.OK, asset);
+        }
+    }
+
+    [Theory]
+    [InlineData("btnTest0", "BTN LI", "Button pressed FROM LI")]
+    [InlineData("btnTest", "BTN UL", "Button pressed FROM UL")]
+    [InlineData("Button1", "Button1", "Button ASP presssed")]
+    public async Task Panel_bar_buttons_post_back_and_set_Label1(string button, string text, string label)
+    {
+        var browser = new Browser();
+        await browser.Open("KAccordion.aspx");
+        await browser.PostBack(new() { [button] = text });
+        Assert.Contains($@"<span id=""Label1"">{label}</span>", browser.Page);
+    }
 }
