@@ -112,19 +112,18 @@ namespace SamplePanelbar
                 try
                 {
                     HtmlGenericControl item = new HtmlGenericControl("li");
-                    item.InnerHtml = itemList[i].ToString();
+                    item.InnerHtml = itemList[i];
                     // Items without a matching sublist render flat; a sublist gets the class Item
                     // plus a 1-based index, so index 0 gets "Item1".
                     if (subItemList.Count > i)
                     {
                         HtmlGenericControl sub = new HtmlGenericControl("ul");
-                        String s = "Item" + (i + 1).ToString();
-                        sub.Attributes.Add("class", s);
+                        sub.Attributes.Add("class", "Item" + (i + 1).ToString());
                         List<String> subitem = subItemList[i];
                         for (int j = 0; j < subitem.Count; j++)
                         {
                             HtmlGenericControl si = new HtmlGenericControl("li");
-                            si.InnerHtml = subitem[j].ToString();
+                            si.InnerHtml = subitem[j];
                             sub.Controls.Add(si);
                         }
                         item.Controls.Add(sub);
@@ -151,7 +150,7 @@ namespace SamplePanelbar
             for (int i = 0; i < s1.Count; i++)
             {
                 HtmlGenericControl si = new HtmlGenericControl("li");
-                si.InnerHtml = s1[i].ToString();
+                si.InnerHtml = s1[i];
                 subitems.Controls.Add(si);
             }
             liAd.Controls.Add(subitems);
@@ -180,7 +179,7 @@ namespace SamplePanelbar
             for (int i = 0; i < s1.Count; i++)
             {
                 HtmlGenericControl si = new HtmlGenericControl("li");
-                si.InnerHtml = s1[i].ToString();
+                si.InnerHtml = s1[i];
                 subitemsbtn.Controls.Add(si);
             }
             subitemsbtn.Controls.Add(testButton);
